@@ -31,6 +31,7 @@ namespace VisualTemplateEditor
 			pickbox.GridSize = new System.Drawing.Size(50, 50);
 			pickbox.LeftUpper = new System.Drawing.Point(4, 4);
 			pickbox.OnSelect += pickbox_OnSelect;
+			splitContainer2.Panel1.Click += Form1_Click;
 		}
 		
 		void pickbox_OnSelect(object sender, EventArgs e)
