@@ -69,7 +69,10 @@ namespace FastColoredTextBoxNS
         string lastText = "";
         string lineBreak = Environment.NewLine;
         string hotkeys = "";
-        bool styling;
+        bool styling, undoing;
+        // the edits as (position, removed text, inserted text), for undo and redo
+        readonly Stack<Tuple<int, string, string>> undoStack = new Stack<Tuple<int, string, string>>();
+        readonly Stack<Tuple<int, string, string>> redoStack = new Stack<Tuple<int, string, string>>();
         readonly SortedSet<int> bookmarks = new SortedSet<int>();
         readonly Dictionary<FontStyle, Font> fonts = new Dictionary<FontStyle, Font>();
         internal AutocompleteMenu autocompleteMenu;
@@ -99,7 +102,7 @@ namespace FastColoredTextBoxNS
         public bool AllowMacroRecording { get; set; }
         public string CommentPrefix { get; set; }
         public Range Selection { get { return new Range(this, SelectionStart, SelectionStart + SelectionLength); } }
-        public bool UndoEnabled { get { return CanUndo; } }
+        public bool UndoEnabled { get { return undoStack.Count > 0; } }
 
         // Set by the form designer; the stand-in draws none of them.
         public char[] AutoCompleteBracketsList { get; set; }
@@ -177,6 +180,11 @@ namespace FastColoredTextBoxNS
             int max = Math.Min(text.Length, lastText.Length), head = 0, tail = 0;
             while (head < max && text[head] == lastText[head]) head++;
             while (tail < max - head && text[text.Length - 1 - tail] == lastText[lastText.Length - 1 - tail]) tail++;
+            if (!undoing)
+            {
+                undoStack.Push(Tuple.Create(head, lastText.Substring(head, lastText.Length - tail - head), text.Substring(head, text.Length - tail - head)));
+                redoStack.Clear();
+            }
             lastText = text;
             int start = head == 0 ? 0 : text.LastIndexOf('\n', head - 1) + 1;
             int end = text.IndexOf('\n', text.Length - tail);
@@ -213,7 +221,28 @@ namespace FastColoredTextBoxNS
 
         public new void ClearUndo()
         {
-            base.ClearUndo();
+            undoStack.Clear();
+            redoStack.Clear();
+            OnUndoRedoStateChanged();
+        }
+
+        public new void Undo()
+        {
+            if (undoStack.Count > 0) Apply(undoStack.Pop(), true);
+        }
+
+        public new void Redo()
+        {
+            if (redoStack.Count > 0) Apply(redoStack.Pop(), false);
+        }
+
+        void Apply(Tuple<int, string, string> edit, bool undo)
+        {
+            undoing = true;
+            Select(edit.Item1, (undo ? edit.Item3 : edit.Item2).Length);
+            SelectedText = undo ? edit.Item2 : edit.Item3;
+            undoing = false;
+            (undo ? redoStack : undoStack).Push(edit);
             OnUndoRedoStateChanged();
         }
 
