@@ -272,6 +272,7 @@ namespace VisualTemplateEditor
             prvChain.Add(previewer);
             lblPreviewerTitle.Text = previewer.Title;
             this.ActiveControl = panelPreviewer;
+            panelPreviewer.Focus();
         }
         void previewer_OpenChildPreviewer(TreeNode node)
         {

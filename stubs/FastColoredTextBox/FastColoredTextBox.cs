@@ -85,6 +85,7 @@ namespace FastColoredTextBoxNS
             WordWrap = false;
             AcceptsTab = true;
             DetectUrls = false;
+            HideSelection = false;
             CommentPrefix = "//";
             HotkeysMapping = new Dictionary<Keys, FCTBAction>();
             MacrosManager = new MacrosManager(this);
