@@ -94,8 +94,8 @@ namespace VisualTemplateEditor
 			int top = edges[handle, 1] == 1 ? Snap(startBounds.Top + dy, LeftUpper.Y, GridSize.Height) : startBounds.Top;
 			int right = edges[handle, 2] == 1 ? Snap(startBounds.Right + dx, LeftUpper.X, GridSize.Width) : startBounds.Right;
 			int bottom = edges[handle, 3] == 1 ? Snap(startBounds.Bottom + dy, LeftUpper.Y, GridSize.Height) : startBounds.Bottom;
-			if (right - left < GridSize.Width) { if (edges[handle, 0] == 1) left = right - GridSize.Width; else right = left + GridSize.Width; }
-			if (bottom - top < GridSize.Height) { if (edges[handle, 1] == 1) top = bottom - GridSize.Height; else bottom = top + GridSize.Height; }
+			if (right - left < GridSize.Width && edges[handle, 0] + edges[handle, 2] > 0) { if (edges[handle, 0] == 1) left = right - GridSize.Width; else right = left + GridSize.Width; }
+			if (bottom - top < GridSize.Height && edges[handle, 1] + edges[handle, 3] > 0) { if (edges[handle, 1] == 1) top = bottom - GridSize.Height; else bottom = top + GridSize.Height; }
 			ActiveControl.Bounds = Rectangle.FromLTRB(left, top, right, bottom);
 			ShowHandles();
 		}
