@@ -75,6 +75,12 @@ namespace FastColoredTextBoxNS
         readonly Stack<Tuple<int, string, string>> redoStack = new Stack<Tuple<int, string, string>>();
         readonly SortedSet<int> bookmarks = new SortedSet<int>();
         readonly Dictionary<FontStyle, Font> fonts = new Dictionary<FontStyle, Font>();
+        // the style shown on each char; inserted chars are Unknown until styled
+        static readonly TextStyle Unknown = new TextStyle(null, null, FontStyle.Regular);
+        const int LargeRange = 2000;
+        readonly List<TextStyle> shown = new List<TextStyle>();
+        TextStyle[] wanted;  // the styles the TextChanged handlers set on the changed range
+        int wantedStart;
         internal AutocompleteMenu autocompleteMenu;
         public FindForm findForm;
         FindForm replaceForm;
@@ -186,13 +192,92 @@ namespace FastColoredTextBoxNS
                 undoStack.Push(Tuple.Create(head, lastText.Substring(head, lastText.Length - tail - head), text.Substring(head, text.Length - tail - head)));
                 redoStack.Clear();
             }
+            shown.RemoveRange(head, lastText.Length - tail - head);
+            shown.InsertRange(head, Enumerable.Repeat(Unknown, text.Length - tail - head));
             lastText = text;
             int start = head == 0 ? 0 : text.LastIndexOf('\n', head - 1) + 1;
             int end = text.IndexOf('\n', text.Length - tail);
+            if (end < 0) end = text.Length;
             IsChanged = true;
             TextSource.OnTextChanged();
-            if (TextChanged != null) TextChanged(this, new TextChangedEventArgs(new Range(this, start, end < 0 ? text.Length : end)));
+            wantedStart = start;
+            wanted = shown.Skip(start).Take(end - start).Select(st => st == Unknown ? null : st).ToArray();
+            try
+            {
+                if (TextChanged != null) TextChanged(this, new TextChangedEventArgs(new Range(this, start, end)));
+            }
+            finally
+            {
+                var styles = wanted;
+                wanted = null;
+                ShowStyles(start, styles);
+            }
             OnUndoRedoStateChanged();
+        }
+
+        /// <summary>Shows the styles wanted on a range: run by run where they changed, or the whole text anew for a large range.</summary>
+        void ShowStyles(int start, TextStyle[] styles)
+        {
+            if (styles.Length > LargeRange)
+            {
+                for (int i = 0; i < styles.Length; i++) shown[start + i] = styles[i];
+                ShowAllStyles();
+                return;
+            }
+            for (int i = 0; i < styles.Length; )
+            {
+                int j = i;
+                while (j < styles.Length && styles[j] == styles[i] && styles[j] != shown[start + j]) j++;
+                if (j == i) i++;
+                else
+                {
+                    Paint(start + i, j - i, styles[i]);
+                    i = j;
+                }
+            }
+        }
+
+        /// <summary>Loads the text again as RTF with every char's style: one load instead of a format call a run.</summary>
+        void ShowAllStyles()
+        {
+            string text = Text;
+            var colors = new List<Color>();
+            Func<Brush, int> colorIndex = brush =>
+            {
+                var solid = brush as SolidBrush;
+                if (solid == null) return 0;
+                if (!colors.Contains(solid.Color)) colors.Add(solid.Color);
+                return colors.IndexOf(solid.Color) + 1;
+            };
+            var body = new StringBuilder();
+            TextStyle current = Unknown;
+            for (int i = 0; i < text.Length; i++)
+            {
+                TextStyle style = shown[i] ?? Unknown;
+                if (style != current)
+                {
+                    body.AppendFormat(@"\plain\f0\fs{0}\cf{1}\highlight{2}", (int)Math.Round(Font.SizeInPoints * 2), colorIndex(style.ForeBrush), colorIndex(style.BackgroundBrush));
+                    if ((style.FontStyle & FontStyle.Bold) != 0) body.Append(@"\b");
+                    if ((style.FontStyle & FontStyle.Italic) != 0) body.Append(@"\i");
+                    if ((style.FontStyle & FontStyle.Underline) != 0) body.Append(@"\ul");
+                    body.Append(' ');
+                    current = style;
+                }
+                char c = text[i];
+                if (c == '\n') body.Append("\\par\n");
+                else if (c == '\\' || c == '{' || c == '}') body.Append('\\').Append(c);
+                else if (c == '\t') body.Append(@"\tab ");
+                else if (c > 127) body.Append(@"\u").Append((int)c).Append('?');
+                else body.Append(c);
+            }
+            var rtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0 ").Append(Font.Name).Append(@";}}{\colortbl;");
+            foreach (var color in colors) rtf.AppendFormat(@"\red{0}\green{1}\blue{2};", color.R, color.G, color.B);
+            rtf.Append('}').Append(body).Append('}');
+            int selStart = SelectionStart, selLength = SelectionLength;
+            styling = true;
+            Rtf = rtf.ToString();
+            Select(selStart, selLength);
+            styling = false;
         }
 
         protected override void OnSelectionChanged(EventArgs e)
@@ -207,6 +292,15 @@ namespace FastColoredTextBoxNS
 
         internal void ApplyStyle(int start, int length, TextStyle style)
         {
+            if (wanted != null && start >= wantedStart && start + length <= wantedStart + wanted.Length)
+                for (int i = start; i < start + length; i++) wanted[i - wantedStart] = style;
+            else
+                Paint(start, length, style);
+        }
+
+        void Paint(int start, int length, TextStyle style)
+        {
+            for (int i = start; i < start + length; i++) shown[i] = style;
             int selStart = SelectionStart, selLength = SelectionLength;
             FontStyle fontStyle = style == null ? FontStyle.Regular : style.FontStyle;
             Font font;
