@@ -8,7 +8,6 @@ namespace VisualTemplateEditor
         [STAThread]
         static void Main(string[] args)
         {
-            Application.EnableVisualStyles();
             Application.Run(new TplEditor(args.Length > 0 ? args[0] : String.Empty));
         }
     }

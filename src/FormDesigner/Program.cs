@@ -8,7 +8,6 @@ namespace VisualTemplateEditor
 		[STAThread]
 		static void Main()
 		{
-			Application.EnableVisualStyles();
 			Application.Run(new Form1());
 		}
 	}

@@ -433,12 +433,10 @@ namespace FastColoredTextBoxNS
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (autocompleteMenu != null && autocompleteMenu.ProcessKey(keyData)) return true;
-            if (HotkeysMapping.ContainsKey(keyData) || navigationKeys.Contains(keyData))
-            {
-                if (HotkeysMapping.ContainsKey(keyData) && (HotkeysMapping[keyData] == FCTBAction.MacroRecord || HotkeysMapping[keyData] == FCTBAction.MacroExecute))
-                    return ProcessKey(keyData);
+            FCTBAction action;
+            bool mapped = HotkeysMapping.TryGetValue(keyData, out action);
+            if (mapped ? action != FCTBAction.MacroRecord && action != FCTBAction.MacroExecute : navigationKeys.Contains(keyData))
                 MacrosManager.Record(keyData);
-            }
             return ProcessKey(keyData) || base.ProcessCmdKey(ref msg, keyData);
         }
 
