@@ -100,8 +100,8 @@ namespace FastColoredTextBoxNS
             var item = Items.SelectedItem as AutocompleteItem;
             Hide();
             if (item == null) return;
-            tb.Select(fragment.start, fragment.end - fragment.start);
-            tb.SelectedText = item.Text;
+            tb.ReplaceText(fragment.start, fragment.end - fragment.start, item.Text);
+            tb.Select(fragment.start + item.Text.Length, 0);
         }
 
         /// <summary>Keys of the open list: arrows choose, Enter (and Tab) put the item in place, Escape closes.</summary>

@@ -348,9 +348,19 @@ namespace FastColoredTextBoxNS
             int end = text.IndexOf('\n', Math.Max(SelectionStart, SelectionStart + SelectionLength - 1));
             if (end < 0) end = text.Length;
             string block = string.Join("\n", change(text.Substring(start, end - start).Split('\n')));
-            Select(start, end - start);
-            SelectedText = block;
+            ReplaceText(start, end - start, block);
             Select(start, block.Length);
+        }
+
+        /// <summary>Replaces a span of the text by selecting only the part that changes, so the rest keeps its colours.</summary>
+        internal void ReplaceText(int start, int length, string text)
+        {
+            string old = Text.Substring(start, length);
+            int max = Math.Min(old.Length, text.Length), head = 0, tail = 0;
+            while (head < max && old[head] == text[head]) head++;
+            while (tail < max - head && old[old.Length - 1 - tail] == text[text.Length - 1 - tail]) tail++;
+            Select(start + head, old.Length - head - tail);
+            SelectedText = text.Substring(head, text.Length - head - tail);
         }
 
         public void IncreaseIndent()
@@ -377,7 +387,7 @@ namespace FastColoredTextBoxNS
         void ChangeCase(string text)
         {
             int start = SelectionStart;
-            SelectedText = text;
+            ReplaceText(start, SelectionLength, text);
             Select(start, text.Length);
         }
 

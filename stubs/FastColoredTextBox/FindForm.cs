@@ -89,8 +89,7 @@ namespace FastColoredTextBoxNS
         void ReplaceAll()
         {
             if (tbFind.Text == "") return;
-            tb.SelectAll();
-            tb.SelectedText = Regex.Replace(tb.Text, Regex.Escape(tbFind.Text), tbReplace.Text.Replace("$", "$$"), RegexOptions.IgnoreCase);
+            tb.ReplaceText(0, tb.Text.Length, Regex.Replace(tb.Text, Regex.Escape(tbFind.Text), tbReplace.Text.Replace("$", "$$"), RegexOptions.IgnoreCase));
         }
     }
 }
