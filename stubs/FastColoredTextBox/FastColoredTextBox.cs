@@ -178,15 +178,29 @@ namespace FastColoredTextBoxNS
             return pos < 0 ? text.Length : pos;
         }
 
+        /// <summary>The start of the line that holds a char position.</summary>
+        internal static int LineStartAt(string text, int pos)
+        {
+            return pos == 0 ? 0 : text.LastIndexOf('\n', pos - 1) + 1;
+        }
+
+        /// <summary>The lengths of the head and the tail that two texts share, not overlapping.</summary>
+        static void CommonEnds(string a, string b, out int head, out int tail)
+        {
+            int max = Math.Min(a.Length, b.Length);
+            head = tail = 0;
+            while (head < max && a[head] == b[head]) head++;
+            while (tail < max - head && a[a.Length - 1 - tail] == b[b.Length - 1 - tail]) tail++;
+        }
+
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
             string text = Text;
             if (styling || text == lastText) return;
             // the changed lines lie between the common head and tail of the old and new text
-            int max = Math.Min(text.Length, lastText.Length), head = 0, tail = 0;
-            while (head < max && text[head] == lastText[head]) head++;
-            while (tail < max - head && text[text.Length - 1 - tail] == lastText[lastText.Length - 1 - tail]) tail++;
+            int head, tail;
+            CommonEnds(lastText, text, out head, out tail);
             if (!undoing)
             {
                 undoStack.Push(Tuple.Create(head, lastText.Substring(head, lastText.Length - tail - head), text.Substring(head, text.Length - tail - head)));
@@ -195,7 +209,7 @@ namespace FastColoredTextBoxNS
             shown.RemoveRange(head, lastText.Length - tail - head);
             shown.InsertRange(head, Enumerable.Repeat(Unknown, text.Length - tail - head));
             lastText = text;
-            int start = head == 0 ? 0 : text.LastIndexOf('\n', head - 1) + 1;
+            int start = LineStartAt(text, head);
             int end = text.IndexOf('\n', text.Length - tail);
             if (end < 0) end = text.Length;
             IsChanged = true;
@@ -344,7 +358,7 @@ namespace FastColoredTextBoxNS
         void ChangeSelectedLines(Func<string[], IEnumerable<string>> change)
         {
             string text = Text;
-            int start = SelectionStart == 0 ? 0 : text.LastIndexOf('\n', SelectionStart - 1) + 1;
+            int start = LineStartAt(text, SelectionStart);
             int end = text.IndexOf('\n', Math.Max(SelectionStart, SelectionStart + SelectionLength - 1));
             if (end < 0) end = text.Length;
             string block = string.Join("\n", change(text.Substring(start, end - start).Split('\n')));
@@ -356,9 +370,8 @@ namespace FastColoredTextBoxNS
         internal void ReplaceText(int start, int length, string text)
         {
             string old = Text.Substring(start, length);
-            int max = Math.Min(old.Length, text.Length), head = 0, tail = 0;
-            while (head < max && old[head] == text[head]) head++;
-            while (tail < max - head && old[old.Length - 1 - tail] == text[text.Length - 1 - tail]) tail++;
+            int head, tail;
+            CommonEnds(old, text, out head, out tail);
             Select(start + head, old.Length - head - tail);
             SelectedText = text.Substring(head, text.Length - head - tail);
         }

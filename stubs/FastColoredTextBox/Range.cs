@@ -43,7 +43,7 @@ namespace FastColoredTextBoxNS
             get
             {
                 string text = tb.Text;
-                int lineStart = start == 0 ? 0 : text.LastIndexOf('\n', start - 1) + 1;
+                int lineStart = FastColoredTextBox.LineStartAt(text, start);
                 int iLine = 0;
                 for (int i = 0; i < lineStart; i++) if (text[i] == '\n') iLine++;
                 return new Place { iLine = iLine, iChar = start - lineStart };

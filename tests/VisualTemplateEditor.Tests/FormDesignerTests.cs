@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -34,8 +33,7 @@ namespace VisualTemplateEditor.Tests
 
         static void Mouse(Control control, int message)
         {
-            var msg = Message.Create(control.Handle, message, (IntPtr)1, IntPtr.Zero);
-            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { msg });
+            Ui.WndProc(control, Message.Create(control.Handle, message, (IntPtr)1, IntPtr.Zero));
             Application.DoEvents();
         }
 

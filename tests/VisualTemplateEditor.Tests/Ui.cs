@@ -97,7 +97,7 @@ namespace VisualTemplateEditor.Tests
             Application.DoEvents();
         }
 
-        static void WndProc(Control control, Message msg)
+        public static void WndProc(Control control, Message msg)
         {
             typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { msg });
         }
