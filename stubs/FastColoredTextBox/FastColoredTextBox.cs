@@ -110,6 +110,8 @@ namespace FastColoredTextBoxNS
         public string CommentPrefix { get; set; }
         public Range Selection { get { return new Range(this, SelectionStart, SelectionStart + SelectionLength); } }
         public bool UndoEnabled { get { return undoStack.Count > 0; } }
+        // Mono counts each line break in the selection as two chars
+        public override int SelectionLength { get { return SelectedText.Length; } set { base.SelectionLength = value; } }
 
         // Set by the form designer; the stand-in draws none of them.
         public char[] AutoCompleteBracketsList { get; set; }
@@ -294,6 +296,17 @@ namespace FastColoredTextBoxNS
             styling = false;
         }
 
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            // right of a line's end Mono puts the caret past its line break: back to the end of the line under the mouse
+            int lineStart = GetCharIndexFromPosition(new Point(0, e.Y)), lineEnd = Text.IndexOf('\n', lineStart);
+            int start = SelectionStart, end = start + SelectionLength;
+            if (lineEnd < 0 || e.Button != MouseButtons.Left) return;
+            if (start > lineEnd) Select(lineEnd, start == end ? 0 : end - lineEnd);
+            else if (start < lineStart && end > lineEnd) Select(start, lineEnd - start);
+        }
+
         protected override void OnSelectionChanged(EventArgs e)
         {
             if (!styling) base.OnSelectionChanged(e);
@@ -307,7 +320,7 @@ namespace FastColoredTextBoxNS
         internal void ApplyStyle(int start, int length, TextStyle style)
         {
             if (wanted != null && start >= wantedStart && start + length <= wantedStart + wanted.Length)
-                for (int i = start; i < start + length; i++) wanted[i - wantedStart] = style;
+                for (int i = start; i < start + length; i++) wanted[i - wantedStart] = style == null ? null : wanted[i - wantedStart] ?? style;  // the first style set on a char stays till cleared
             else
                 Paint(start, length, style);
         }

@@ -162,6 +162,40 @@ namespace VisualTemplateEditor.Tests
         }
 
         [Fact]
+        public void ClickRightOfLineEndAndSelectionOverLinesEditOnlyWhatIsSeen()
+        {
+            OpenProcedure();
+            Func<int, string> line = i => Code.Text.Split('\n')[i];
+            var click = (IntPtr)((Code.GetPositionFromCharIndex(Code.Text.IndexOf("  #ENDTAB")).Y + 4) << 16 | 300);
+            Ui.WndProc(Code, Message.Create(Code.Handle, 0x0201, (IntPtr)1, click));  // WM_LBUTTONDOWN
+            Ui.WndProc(Code, Message.Create(Code.Handle, 0x0202, IntPtr.Zero, click));  // WM_LBUTTONUP
+
+            Assert.Equal(9, Code.Selection.Start.iChar);
+            Ui.Type(Code, "x");
+            Code.Undo();
+            Ui.Type(Code, "y");
+            Assert.Equal(new[] { "  #ENDTABy", "  #INSERT(%Shared)" }, new[] { line(11), line(12) });
+
+            Code.Select(Code.Text.IndexOf("#BUTTON"), line(8).Length + line(9).Length - 3);
+            Ui.Click(Code.ContextMenuStrip, "itmUppercase");
+            Assert.Equal(new[] { "    #BUTTON('MORE')", "      #PROMPT('EXTRA:',@S10),%EXTRA", "    #ENDBUTTON" }, new[] { line(8), line(9), line(10) });
+        }
+
+        [Fact]
+        public void CommentedLineShowsCommentColourOverItsWords()
+        {
+            OpenProcedure();
+            Code.Navigate(5);
+            Ui.Click(Code.ContextMenuStrip, "itmComment");
+
+            Code.Select(Code.Text.IndexOf("#PROMPT('Title:'"), 7);
+            Assert.Equal(Color.Green, ((RichTextBox)Code).SelectionColor);
+            Assert.True(Code.SelectionFont.Italic);
+            Code.Select(Code.Text.IndexOf("#PROMPT('Mode:'"), 7);
+            Assert.Equal(Color.Blue, ((RichTextBox)Code).SelectionColor);
+        }
+
+        [Fact]
         public void ContextMenuFindsAndGoesToBookmarks()
         {
             OpenProcedure();
