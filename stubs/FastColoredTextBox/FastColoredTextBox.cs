@@ -299,10 +299,11 @@ namespace FastColoredTextBoxNS
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
+            if (e.Button != MouseButtons.Left) return;
             // right of a line's end Mono puts the caret past its line break: back to the end of the line under the mouse
             int lineStart = GetCharIndexFromPosition(new Point(0, e.Y)), lineEnd = Text.IndexOf('\n', lineStart);
             int start = SelectionStart, end = start + SelectionLength;
-            if (lineEnd < 0 || e.Button != MouseButtons.Left) return;
+            if (lineEnd < 0) return;
             if (start > lineEnd) Select(lineEnd, start == end ? 0 : end - lineEnd);
             else if (start < lineStart && end > lineEnd) Select(start, lineEnd - start);
         }
