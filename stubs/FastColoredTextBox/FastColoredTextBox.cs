@@ -218,6 +218,8 @@ namespace FastColoredTextBoxNS
             TextSource.OnTextChanged();
             wantedStart = start;
             wanted = shown.Skip(start).Take(end - start).Select(st => st == Unknown ? null : st).ToArray();
+            // Mono may show the rest of the line in another style after a replace: paint it anew
+            for (int i = text.Length - tail; i < end; i++) shown[i] = Unknown;
             try
             {
                 if (TextChanged != null) TextChanged(this, new TextChangedEventArgs(new Range(this, start, end)));

@@ -24,7 +24,7 @@ namespace VisualTemplateEditor.Tests
                 "  #TAB('General')",
                 "    #PROMPT('Title:',@S40),%Title,DEFAULT('Hello')",
                 "    #PROMPT('Mode:',DROP('Fast|Slow')),%Mode",
-                "    #PROMPT('Use it',CHECK),%UseIt",
+                "    #PROMPT('Use it',CHECK),%UseIt,DEFAULT(1)",
                 "    #BUTTON('More')",
                 "      #PROMPT('Extra:',@S10),%Extra",
                 "    #ENDBUTTON",
@@ -193,6 +193,24 @@ namespace VisualTemplateEditor.Tests
             Assert.True(Code.SelectionFont.Italic);
             Code.Select(Code.Text.IndexOf("#PROMPT('Mode:'"), 7);
             Assert.Equal(Color.Blue, ((RichTextBox)Code).SelectionColor);
+        }
+
+        [Fact]
+        public void UndoAndRedoOfCaseChangeKeepTheColourAfterASymbol()
+        {
+            OpenProcedure();
+            int start = Code.Text.IndexOf("    #PROMPT('Use it'");
+            Code.Select(start, Code.Text.IndexOf(",DEFAULT(1)") - start);
+            Ui.Click(Code.ContextMenuStrip, "itmUppercase");
+            foreach (var item in new[] { "", "itmUndo", "itmRedo" })
+            {
+                if (item != "") Ui.Click(Code.ContextMenuStrip, item);
+                Code.Select(Code.Text.IndexOf(",DEFAULT(1)"), 11);
+                Assert.Equal(Code.ForeColor, ((RichTextBox)Code).SelectionColor);
+                Assert.False(Code.SelectionFont.Bold, item);
+                Code.Select(Code.Text.IndexOf(",DEFAULT(1)") - 6, 6);
+                Assert.Equal(Color.DeepPink, ((RichTextBox)Code).SelectionColor);
+            }
         }
 
         [Fact]
