@@ -115,7 +115,7 @@ namespace VisualTemplateEditor
             var tb = (FastColoredTextBox)sender;
             if (tb == null) return;
             //clear style of changed range
-            e.ChangedRange.ClearStyle(TplCommentStyle, TplWordStyle);
+            e.ChangedRange.ClearStyle(TplCommentStyle, TplWordStyle, TplVarStyle, TplStringConstStyle);
             //comment highlighting
             e.ChangedRange.SetStyle(TplCommentStyle, @"#!.*$", RegexOptions.Multiline);
             //cla word highlighting
@@ -207,7 +207,7 @@ namespace VisualTemplateEditor
                     current = node;
                 }
             }
-            if (rootNode.Text == String.Empty) rootNode.Text = "Unknown template";
+            if (rootNode.Text == String.Empty) { rootNode.Text = "Unknown template"; rootNode.Tag = new TplItem(rootNode.Text, TplItemType.Template, 1, TplFile, TplFile, 1); }
             treeMenu.Nodes.Add(rootNode);
             treeMenu.ExpandAll();
             treeMenu.EndUpdate();
@@ -257,7 +257,7 @@ namespace VisualTemplateEditor
             treeUI.SelectedNode = rootNode;
             treeUI.TopNode = root_node;
 
-            if (prvChain != null) prvChain.Clear();
+            if (prvChain != null) { prvChain.ForEach(p => p.Dispose()); prvChain.Clear(); }
             prvChain = new List<TplPreviewer>();
             btnPreviousPreviewer.Enabled = false;
 
@@ -287,6 +287,7 @@ namespace VisualTemplateEditor
             {
                 panelPreviewer.Controls.Clear();
                 prvChain.Remove(previewer);
+                previewer.Dispose();
                 previewer = prvChain[prvChain.Count - 1];
                 panelPreviewer.Controls.Add(previewer);
                 lblPreviewerTitle.Text = previewer.Title;
@@ -521,14 +522,17 @@ namespace VisualTemplateEditor
                 }
                 else
                 {
-                    SaveFileDialog saveFile = new SaveFileDialog();
-                    saveFile.Filter = "Template Files (*.tpl)|*.tpl|All Files (*.*)|*.*";
-                    if (saveFile.ShowDialog(this) == DialogResult.OK)
+                    using (SaveFileDialog saveFile = new SaveFileDialog())
                     {
-                        SaveCurrentFile(saveFile.FileName);
-                        tbCode.OpenFile(this.CurrentFile);
-                        tbCode.IsChanged = false;
-                        tbCode.ClearUndo();
+                        saveFile.Filter = "Template Files (*.tpl)|*.tpl|All Files (*.*)|*.*";
+                        if (saveFile.ShowDialog(this) == DialogResult.OK)
+                        {
+                            SaveCurrentFile(saveFile.FileName);
+                            tbCode.OpenFile(this.CurrentFile);
+                            tbCode.IsChanged = false;
+                            tbCode.ClearUndo();
+                        }
+                        else return DialogResult.Cancel;
                     }
                 }
             }

@@ -84,6 +84,15 @@ namespace VisualTemplateEditor.Tests
         }
 
         [Fact]
+        public void SetWithoutTemplateLineFillsInterfaceUnderUnknownTemplate()
+        {
+            editor = Ui.Open(Ui.Write(folder, "NoSet.tpl", "#PROCEDURE(Form,'A form')", "#PROMPT('Name:',@S20),%Name"));
+            Ui.Select(Tree("treeMenu"), "#PROCEDURE");
+
+            Assert.Equal(new[] { "Unknown template", "#PROCEDURE(Form,'A form')", "#PROMPT('Name:',@S20),%Name" }, Ui.Nodes(Tree("treeUI")).Select(n => n.Text));
+        }
+
+        [Fact]
         public void PreviewerDrawsPromptsOpensButtonFormAndGoesBack()
         {
             OpenProcedure();
@@ -277,6 +286,17 @@ namespace VisualTemplateEditor.Tests
             Ui.Type(Code, "#! again");
             using (Ui.Answer(DialogResult.Yes)) editor.Close();
             Assert.StartsWith("#! again#GROUP", File.ReadAllText(tpw));
+        }
+
+        [Fact]
+        public void UnnamedChangesStayWhenTheSaveDialogIsCancelled()
+        {
+            editor = Ui.Open(tpl);
+            Ui.Type(Code, "unsaved");
+
+            using (Ui.Answer(DialogResult.Cancel)) Ui.Select(Tree("treeMenu"), "#PROCEDURE");
+            Assert.Equal("unsaved", Code.Text);
+            Assert.Equal("", editor.CurrentFile);
         }
 
         [Fact]
