@@ -22,6 +22,7 @@ namespace VisualTemplateEditor
     private Dictionary<string, Dictionary<int, string>> GroupLines = new Dictionary<string, Dictionary<int, string>>(StringComparer.InvariantCultureIgnoreCase);
     private List<string> EmptyGroups = new List<string>();
     private List<string> GroupChain = new List<string>();
+    private List<string> FileChain = new List<string>();
     
     public string MainFile { get; private set; }
 
@@ -66,8 +67,9 @@ namespace VisualTemplateEditor
     public List<TplItem> ReadTemplateSet(string file)
     {
       List<TplItem> items = new List<TplItem>();
-      if (File.Exists(file))
+      if (File.Exists(file) && !FileChain.Contains(Path.GetFullPath(file), StringComparer.InvariantCultureIgnoreCase))
       {
+        FileChain.Add(Path.GetFullPath(file));
         int linenum = 0;
         foreach (var line in File.ReadLines(file, Encoding.Default))
         {
@@ -112,6 +114,7 @@ namespace VisualTemplateEditor
             }
           }
         }
+        FileChain.Remove(Path.GetFullPath(file));
       }
       return items;
     }
@@ -197,7 +200,7 @@ namespace VisualTemplateEditor
             {
               GroupChain.Clear();
               TplItemType type = lp.GetItemType();
-              TplItem titem = new TplItem(line, type, level + 1, fullpath, MainFile, linenum);
+              TplItem titem = new TplItem(line, type, level + 1, fullpath, MainFile, 0);
               List<TplItem> incitems = ReadTemplate(titem, ref level);
               items.AddRange(incitems);
               break;
@@ -259,6 +262,7 @@ namespace VisualTemplateEditor
             {
               if (lp.IsProgram() || lp.IsModule() || lp.IsTemplate() || lp.IsGroup())
               {
+                GroupChain.Remove(groupName);
                 return list;
               }
               else
@@ -291,6 +295,7 @@ namespace VisualTemplateEditor
         if ( !EmptyGroups.Contains(groupName, StringComparer.InvariantCultureIgnoreCase) ) EmptyGroups.Add(groupName);
       }
      
+      GroupChain.Remove(groupName);
       return list;
     }
     
@@ -313,6 +318,7 @@ namespace VisualTemplateEditor
         else if (lp.IsEndOfDialogElement() )
         {
           level = level - 1;
+          if ( !GroupLines[groupName].ContainsKey(linenum) )GroupLines[groupName][linenum]  = lp.Line;
         }
         else
         {
@@ -324,6 +330,7 @@ namespace VisualTemplateEditor
       // additional comand insert
       else if (lp.IsInsert())
       {
+        if ( !GroupLines[groupName].ContainsKey(linenum) )GroupLines[groupName][linenum]  = lp.Line;
         string group = lp.GetInsertGroup();
         if (!string.IsNullOrEmpty(group))
         {

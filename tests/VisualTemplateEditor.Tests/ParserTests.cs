@@ -52,5 +52,37 @@ namespace VisualTemplateEditor.Tests
             Assert.Equal(new[] { "#GROUP(%Outer)", "#GROUP(%Inner)" }, parser.ReadGroups().Select(g => g.Text));
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void AGroupInsertedTwiceGivesItsItemsTwiceAtTheSameLevels()
+        {
+            string folder = Ui.Folder();
+            string main = Ui.Write(folder, "Main.tpl",
+                "#TEMPLATE(Main,'Main')", "#PROCEDURE(Form,'Form')", "#SHEET", "#INSERT(%Page)", "#INSERT(%Page)", "#DISPLAY('Last')", "#ENDSHEET",
+                "#GROUP(%Page)", "#TAB('Page')", "#INSERT(%Inner)", "#ENDTAB", "#GROUP(%Inner)", "#DISPLAY('Inner')");
+            var parser = new TemplateParser(main);
+
+            var items = parser.ReadTemplate(parser.ReadTemplateSet(main).Single(i => i.Type == TplItemType.Procedure));
+
+            Assert.Equal(new[] { "#SHEET 3", "#TAB('Page') 4", "#DISPLAY('Inner') 5", "#TAB('Page') 4", "#DISPLAY('Inner') 5", "#DISPLAY('Last') 4" },
+                items.Select(i => i.Text + " " + i.Level));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void FilesIncludingEachOtherAreReadOnceAndAnIncludeInATemplateIsReadFromItsStart()
+        {
+            string folder = Ui.Folder();
+            string main = Ui.Write(folder, "Main.tpl", "#TEMPLATE(Main,'Main')", "#INCLUDE('Other.tpw')", "#PROCEDURE(Form,'Form')", "#INCLUDE('Part.tpw')");
+            Ui.Write(folder, "Other.tpw", "#INCLUDE('Main.tpl')", "#CODE(Hello,'Hello')");
+            Ui.Write(folder, "Part.tpw", "#PROMPT('One',@S1),%One", "#PROMPT('Two',@S1),%Two");
+            var parser = new TemplateParser(main);
+
+            var set = parser.ReadTemplateSet(main);
+
+            Assert.Equal(new[] { "#TEMPLATE(Main,'Main')", "#CODE(Hello,'Hello')", "#PROCEDURE(Form,'Form')" }, set.Select(i => i.Text));
+            Assert.Equal(new[] { "#PROMPT('One',@S1),%One", "#PROMPT('Two',@S1),%Two" }, parser.ReadTemplate(set[2]).Select(i => i.Text));
+            Directory.Delete(folder, true);
+        }
     }
 }
