@@ -197,7 +197,7 @@ namespace VisualTemplateEditor
 			}
 		}
 		
-		public bool ButtonMultI {
+		public bool ButtonMulti {
 			get {
 				Debug.Assert(item.Type == TplItemType.Button);
 				return GetValue(@"(\bMULTI\b)").ToUpper() == @"MULTI";

@@ -408,16 +408,16 @@ namespace VisualTemplateEditor
         #endregion
 
 
-        string currentFiie = String.Empty;
+        string currentFile = String.Empty;
         public string CurrentFile
         {
             get
             {
-                return currentFiie;
+                return currentFile;
             }
             set
             {
-                currentFiie = value;
+                currentFile = value;
                 lblCurrentFile.Text = value;
             }
         }

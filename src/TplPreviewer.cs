@@ -398,7 +398,7 @@ namespace VisualTemplateEditor
 
 		void CreateButton( Control parentControl, TreeNode node, ItemParser parser )
 		{
-			if ( parser.ButtonInline && parser.ButtonMultI )
+			if ( parser.ButtonInline && parser.ButtonMulti )
 			{
 				CreateButtonInlineMulti( parentControl, node, parser );
 			}
