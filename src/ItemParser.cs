@@ -155,8 +155,7 @@ namespace VisualTemplateEditor
 		}
 		
 		public string GetItemText(string pattern) {
-			string pattern1 = @"^\s*" + pattern + rxItemText;
-			return GetValue(pattern1);
+			return GetValue(@"^\s*" + pattern + rxItemText);
 		}
 
 		public string PromptType {

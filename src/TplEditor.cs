@@ -42,16 +42,15 @@ namespace VisualTemplateEditor
                 
                 foreach (var line in File.ReadAllLines(popup_menu_file))
                 {
-                    string str = line;
-                    int j = str.IndexOf(';');
+                    int j = line.IndexOf(';');
                     string menuText = "";
                     string menuToolTip = null;
                     if (j == -1)
-                        menuText = str;
+                        menuText = line;
                     else
                     {
-                        menuText = str.Substring(0, j);
-                        menuToolTip = str.Substring(j + 1);
+                        menuText = line.Substring(0, j);
+                        menuToolTip = line.Substring(j + 1);
                     }
                     var ai = new AutocompleteItem(menuText);
                     ai.ToolTipTitle = menuText;

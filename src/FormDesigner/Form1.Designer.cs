@@ -1,6 +1,4 @@
 #pragma warning disable 1591
-#pragma warning disable 1591
-#pragma warning disable 1591
 namespace VisualTemplateEditor
 {
 	using System;

@@ -235,15 +235,13 @@ namespace VisualTemplateEditor
       if (!Groups.ContainsKey(groupName))
       {
         bool startgroup = false;
-        foreach (string incFile in incFiles)
+        foreach (string file in incFiles)
         { 
-          string file = incFile; 
           int linenum = 0;
           foreach (var line in File.ReadLines(file, Encoding.Default))
           {           
-            string s = line;
             linenum++;
-            LineParser lp = new LineParser(s);
+            LineParser lp = new LineParser(line);
             
             if (!startgroup)
             {
@@ -252,7 +250,7 @@ namespace VisualTemplateEditor
                 startgroup = true;
                 if (!Groups.ContainsKey(groupName))
                 {
-                  TplItem titem = new TplItem(s, TplItemType.Group, level, file, MainFile, linenum);
+                  TplItem titem = new TplItem(line, TplItemType.Group, level, file, MainFile, linenum);
                   Groups.Add(groupName, titem);
                   GroupLines.Add(groupName, new Dictionary<int, string>());
                 }
